@@ -42,11 +42,11 @@ public class PharNado : MonoBehaviour
             Debug.Log("Hit");
             if(col.gameObject.transform.position.x <= this.transform.position.x)
             {
-                moveRight = false;
+                moveRight = true;
             }
             else
             {
-                moveRight = true;
+                moveRight = false;
             }
         }
     }

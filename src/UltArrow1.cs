@@ -51,6 +51,7 @@ public class UltArrow1 : MonoBehaviour
         Instantiate(arrow3, transform.position, transform.rotation);
         Instantiate(arrow4, transform.position, transform.rotation);
         Instantiate(arrow5, transform.position, transform.rotation);
+        exploded = true;
 
         // Alpha 0 hides this arrow once it has split, while the flash and the children stay
         // visible.

@@ -50,6 +50,7 @@ public class UltArrow2 : MonoBehaviour
         Instantiate(arrow3, transform.position, transform.rotation);
         Instantiate(arrow4, transform.position, transform.rotation);
         Instantiate(arrow5, transform.position, transform.rotation);
+        exploded = true;
 
         // Hidden after the split so that only the five children remain visible.
         gameObject.GetComponent<SpriteRenderer>().material.color = new Color(1f, 1f, 1f, 0f);
