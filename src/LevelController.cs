@@ -154,6 +154,9 @@ public class LevelController : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
+        // After the tally, a Jump press of either player lets the level camera load the next scene.
+        if (levelEnded && (Rewired.ReInput.players.GetPlayer(0).GetButtonDown("Jump") || Rewired.ReInput.players.GetPlayer(1).GetButtonDown("Jump")))
+            startEndScene = true;
         // Escape only acts while paused: it quits to scene 1 and saves high scores. Unpausing with
         // Escape is not handled here.
         if (Input.GetKeyDown("escape") == true)

@@ -194,7 +194,10 @@ namespace UnityEngine
         {
             MethodInfo m = World.FindMethod(GetType(), message);
             if (m == null) return;
-            m.Invoke(this, m.GetParameters().Length == 0 ? null : new[] { arg });
+            // As in the engine, an exception in a script's message is logged and the game goes on
+            // (a script reading an object destroyed under it, say).
+            try { m.Invoke(this, m.GetParameters().Length == 0 ? null : new[] { arg }); }
+            catch (TargetInvocationException e) { Console.Error.WriteLine(GetType().Name + "." + message + ": " + e.InnerException?.Message); }
         }
     }
 
