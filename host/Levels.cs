@@ -137,7 +137,7 @@ namespace Host
         {
             var cam = Level(typeof(Lvl2Cam), Fields<Lvl2Cam>("archer1", "endWarrior"));
             Get<Lvl2BGScroll>(Obj("Lvl2BGScroll", typeof(Lvl2BGScroll))).CameraController = cam;
-            var npc = Get<Lvl2BossNPC>(Obj("Lvl2BossNPC", new Vector3(40, 0), typeof(SpriteRenderer), typeof(Animator), typeof(Lvl2BossNPC)));
+            var npc = Get<Lvl2BossNPC>(Obj("Lvl2BossNPC", typeof(SpriteRenderer), typeof(Animator), typeof(Lvl2BossNPC)));
             npc.CameraController = cam;
             npc.audioController = GameObject.Find("AudioController");
         }

@@ -60,16 +60,17 @@ public class LevelRuleTests : LevelTest
     }
 
     [Theory]
-    [InlineData(1, "sound uiSelection", 2)]
-    [InlineData(0, "sound uiError", 1)]
-    public void RetrySpendsAnExtraLifeAndReloadsTheLevel(int lives, string sound, int loads)
+    [InlineData(4, 1, "sound uiSelection", 2)]
+    [InlineData(4, 0, "sound uiError", 1)]
+    [InlineData(8, 1, "sound uiSelection", 2)]
+    public void RetrySpendsAnExtraLifeAndReloadsTheLevel(int scene, int lives, string sound, int loads)
     {
-        Play(4);
+        Play(scene);
         RunState.extraLife = lives;
         Level.player1HP = 0;
         Run("wait 4.5", "press Jump", "wait 1.2");
         Assert.Contains(sound, printed);
-        Assert.Equal(loads, printed.Count(l => l == "scene 4"));
+        Assert.Equal(loads, printed.Count(l => l == "scene " + scene));
         Assert.Equal(0, RunState.extraLife);
         Assert.Equal(lives == 0, RunState.p1Dead);
     }

@@ -190,14 +190,20 @@ namespace UnityEngine
             routines.RemoveAll(r => r.method == methodName);
         }
 
+        static string lastError;
+
         internal void Send(string message, object arg = null)
         {
             MethodInfo m = World.FindMethod(GetType(), message);
             if (m == null) return;
-            // As in the engine, an exception in a script's message is logged and the game goes on
-            // (a script reading an object destroyed under it, say).
+            // As in the engine, an exception in a script's message is logged (a repeat once) and
+            // the game goes on: a script reading an object destroyed under it, say.
             try { m.Invoke(this, m.GetParameters().Length == 0 ? null : new[] { arg }); }
-            catch (TargetInvocationException e) { Console.Error.WriteLine(GetType().Name + "." + message + ": " + e.InnerException?.Message); }
+            catch (TargetInvocationException e)
+            {
+                string error = GetType().Name + "." + message + ": " + e.InnerException?.Message;
+                if (error != lastError) Console.Error.WriteLine(lastError = error);
+            }
         }
     }
 
