@@ -67,7 +67,9 @@ namespace Host
 
         static Transform Bash(string name, Type script)
         {
-            var bash = Piece(name, script, typeof(Rigidbody2D));
+            // A solid box tagged "ShieldBash": the Banshee takes it as a collision.
+            var bash = Piece(name, script, typeof(Rigidbody2D), typeof(BoxCollider2D));
+            bash.tag = "ShieldBash";
             var rb = bash.GetComponent<Rigidbody2D>();
             rb.gravityScale = 0;
             rb.mass = 50;

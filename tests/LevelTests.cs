@@ -151,19 +151,6 @@ public class LevelTests : LevelTest
         Assert.Equal("scene " + (scene + 1), printed.Last(l => l.StartsWith("scene")));
     }
 
-    /// <summary>A player's hit, from a hitbox the heroes' animations drive (not in this code).</summary>
-    void Hit(GameObject target, string tag)
-    {
-        var hit = new GameObject("hit") { tag = tag };
-        hit.transform.position = target.transform.position;
-        var box = hit.AddComponent<BoxCollider2D>();
-        box.isTrigger = true;
-        box.size = new Vector2(3, 3);
-        Run("wait 0.1");
-        UnityEngine.Object.Destroy(hit);
-        Run("wait 1.2");
-    }
-
     [Fact]
     public void Level4BansheeFightGivesScoreAndChargeThenTheStoneEndsIt()
     {
@@ -173,8 +160,8 @@ public class LevelTests : LevelTest
         Walk(6, 1.2f);
         Assert.True(Find<Lvl4Cam>().bossFightStarted);
         Assert.False(Level.playersStop);
-        var banshee = Find<Banshee>().gameObject;
-        for (int i = 0; i < 3; i++) Hit(banshee, "PlayerAttack4");
+        // The knight's shield bash, once its cooldown is over: the Banshee comes to him.
+        for (int i = 0; i < 12; i++) Run("press Action2", "wait 5.1");
         Assert.True(Find<Lvl4Cam>().bansheeDead);
         Run("wait 3.5");
         Assert.Equal((500, 10f, 10f), (Level.currentScore, Level.p1UltCharge, Level.p2UltCharge));
