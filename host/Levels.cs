@@ -8,6 +8,15 @@ using static Host.Scenes;
 
 namespace Host
 {
+    /// <summary>A potion's own part, not in this code: it goes once a player takes it.</summary>
+    public class Pickup : MonoBehaviour
+    {
+        void OnTriggerEnter2D(Collider2D col)
+        {
+            if (col.gameObject.tag == "Player1" || col.gameObject.tag == "Player2") Destroy(gameObject);
+        }
+    }
+
     /// <summary>The levels, the interlude and the credits (scenes 4 to 12).</summary>
     public static class Levels
     {
@@ -119,6 +128,10 @@ namespace Host
             var cam = Level(typeof(Level1Cam), Fields<Level1Cam>("snake1", "bombGob2"));
             Get<Lvl1OceanBG>(Obj("Lvl1OceanBG", typeof(SpriteRenderer), typeof(Animator), typeof(Lvl1OceanBG))).CameraController = cam;
             Get<Lvl1Hole>(Obj("Lvl1Hole", typeof(Lvl1Hole))).CameraController = cam;
+            // A pickup on the way, which the heroes' ults need.
+            var pot = Obj("LargeUltPot", new Vector3(2, 0.5f), typeof(BoxCollider2D), typeof(Pickup));
+            pot.tag = "LargeUltPot";
+            Get<BoxCollider2D>(pot).isTrigger = true;
         }
 
         static void Interlude()
