@@ -8,13 +8,13 @@ public class HeroRuleTests : HeroTest
     /// <summary>Player n's hero in the run (the other player out of it), driven by its own input.</summary>
     void Play(int n, int hero)
     {
-        if (n == 1) Level(hero); else Level(0, hero);
+        if (n == 1) base.Play(4, hero); else base.Play(4, 0, hero);
     }
 
     void Do(int n, params string[] commands) =>
         Run(commands.Select(c => n == 2 && c.Split(' ')[0] is "press" or "hold" or "axis" ? c.Insert(c.IndexOf(' '), " p2") : c).ToArray());
 
-    int HP(int n) => n == 1 ? level.player1HP : level.player2HP;
+    int HP(int n) => n == 1 ? Level.player1HP : Level.player2HP;
 
     [Theory]
     [InlineData(1, 1)] [InlineData(1, 3)] [InlineData(1, 4)] [InlineData(1, 5)] [InlineData(1, 6)]
@@ -48,16 +48,16 @@ public class HeroRuleTests : HeroTest
         SetCharge(n, 99);
         Do(n, "press Action3", "wait 1.5");
         Assert.False(Seen());
-        Assert.Equal(99, n == 1 ? level.p1UltCharge : level.p2UltCharge);
+        Assert.Equal(99, n == 1 ? Level.p1UltCharge : Level.p2UltCharge);
         SetCharge(n, 100);
         Do(n, "press Action3", "wait 1.5");
         Assert.True(Seen());
-        Assert.Equal(0, n == 1 ? level.p1UltCharge : level.p2UltCharge);
+        Assert.Equal(0, n == 1 ? Level.p1UltCharge : Level.p2UltCharge);
     }
 
     void SetCharge(int n, float charge)
     {
-        if (n == 1) level.p1UltCharge = charge; else level.p2UltCharge = charge;
+        if (n == 1) Level.p1UltCharge = charge; else Level.p2UltCharge = charge;
     }
 
     [Theory]
@@ -100,11 +100,11 @@ public class HeroRuleTests : HeroTest
         Play(n, hero);
         bool ult = pot.Contains("Ult");
         if (ult) SetCharge(n, before);
-        else if (n == 1) level.player1HP = before; else level.player2HP = before;
+        else if (n == 1) Level.player1HP = before; else Level.player2HP = before;
         Touch(pot, n);
         Touch(pot, n);
         Run("wait 0.1");
-        Assert.Equal(after, ult ? (int)(n == 1 ? level.p1UltCharge : level.p2UltCharge) : HP(n));
+        Assert.Equal(after, ult ? (int)(n == 1 ? Level.p1UltCharge : Level.p2UltCharge) : HP(n));
         Assert.Equal(1, Count("sound playPotion"));
     }
 
@@ -162,7 +162,7 @@ public class HeroRuleTests : HeroTest
         var turret = Find<Turret>().transform;
         Assert.Equal(1, Copies("Bullet1"));
         Do(n, "axis Move Horizontal -1 0.05", "wait 0.6");
-        Assert.True(level.tinkFlipped);
+        Assert.True(Level.tinkFlipped);
         Assert.Equal(-1, turret.localScale.x);
         Assert.Equal(1, Copies("Bullet2"));
         Do(n, "wait 1");
@@ -189,15 +189,15 @@ public class HeroRuleTests : HeroTest
     [InlineData(false)] [InlineData(true)]
     public void AtHP0TheHeroDiesAndAloneEndsTheGame(bool multiplayer)
     {
-        if (multiplayer) Level(1, 6); else Level(6);
+        if (multiplayer) Play(4, 1, 6); else base.Play(4, 6);
         int n = multiplayer ? 2 : 1;
-        if (n == 1) level.player1HP = 5; else level.player2HP = 5;
+        if (n == 1) Level.player1HP = 5; else Level.player2HP = 5;
         Touch("EnemyAttack1", n);
         Run("wait 0.1");
         Assert.Contains("sound playerDeath", printed);
         Run("wait 2.1");
         Assert.Null(Hero(n));
-        Assert.True(n == 1 ? level.player1Dead : level.player2Dead);
+        Assert.True(n == 1 ? Level.player1Dead : Level.player2Dead);
         Run("wait 2", "show");
         Assert.Equal(!multiplayer, printed.Contains("text retryText: TRY AGAIN? (0)"));
         Assert.Equal(!multiplayer, printed.Contains("music goverSong"));
@@ -209,9 +209,9 @@ public class HeroRuleTests : HeroTest
         Play(1, 4);
         Hero(1).transform.position = new Vector3(12, 0);
         Run("wait 0.7");
-        Assert.Equal(80, level.player1HP);
+        Assert.Equal(80, Level.player1HP);
         Run("wait 0.1");
-        Assert.Equal(0, level.player1HP);
+        Assert.Equal(0, Level.player1HP);
         Assert.Contains("sound playerDeath", printed);
     }
 }

@@ -3,35 +3,9 @@ using Host;
 using UnityEngine;
 using Xunit;
 
-/// <summary>
-/// Heroes in a small level-like scene: the camera with LevelController, AudioController, the run's
-/// MainMenuController, the ground (layer 9, top at y = 0) and the players made by Heroes.Player.
-/// </summary>
-public abstract class HeroTest : WorldTest
+/// <summary>Heroes in level 1 as the host builds it (ground top at y = 0, the camera at the start).</summary>
+public abstract class HeroTest : LevelTest
 {
-    protected LevelController level => Find<LevelController>();
-
-    /// <summary>Player 1's and player 2's heroes (0: not in the run); then a frame for Start.</summary>
-    protected void Level(int p1, int p2 = 0)
-    {
-        World.SceneBuilder = i =>
-        {
-            var cam = Scenes.Obj("Camera", new Vector3(0, 2), typeof(Camera), typeof(LevelController));
-            cam.tag = "MainCamera";
-            var audio = Scenes.Audio();
-            var run = Scenes.Get<MainMenuController>(Scenes.Obj("MainMenuController", typeof(MainMenuController)));
-            (run.player1Char, run.player2Char, run.multiplayer, run.p1Dead, run.p2Dead) = (p1, p2, p2 > 0, p1 == 0, p2 == 0);
-            var ground = Scenes.Obj("Ground", new Vector3(0, -1), typeof(BoxCollider2D));
-            ground.layer = 9;
-            ground.GetComponent<BoxCollider2D>().size = new Vector2(40, 2);
-            if (p1 > 0) Heroes.Player(1, p1, cam, audio, new Vector3(-2, 0));
-            if (p2 > 0) Heroes.Player(2, p2, cam, audio, new Vector3(2, 0));
-            foreach (var go in World.SceneObjects.ToList()) Scenes.Fill(go);
-        };
-        Load(4);
-        Run("wait 0.1");
-    }
-
     protected static GameObject Hero(int n) => GameObject.Find("Player" + n);
 
     /// <summary>A trigger tagged as the thing the hero meets (an enemy attack, a potion, STOP...), at its feet.</summary>
@@ -56,7 +30,7 @@ public class HeroTests : HeroTest
     [Fact]
     public void KnightAttacksBashesAndLeaps()
     {
-        Level(1);
+        Play(4, 1);
         Run("press Action1", "wait 0.7", "press Action2", "wait 0.35");
         Assert.Contains("sound playKnightA1", printed);
         Assert.Contains("sound shieldSlam", printed);
@@ -68,7 +42,7 @@ public class HeroTests : HeroTest
 
         Touch("LargeUltPot");
         Run("wait 0.1", "press Action3", "wait 0.3");
-        Assert.Equal(0, level.p1UltCharge);
+        Assert.Equal(0, Level.p1UltCharge);
         Assert.True(Hero(1).transform.position.y > 0.5f);
         Run("wait 1.5");
         Assert.Contains("sound warUltLand", printed);
@@ -79,7 +53,7 @@ public class HeroTests : HeroTest
     [Fact]
     public void ThiefSwingsStabsThrowsKnivesAndVanishes()
     {
-        Level(6);
+        Play(4, 6);
         Run("press Action1", "wait 0.2", "press Action1", "wait 0.9", "press Action2", "wait 0.32");
         Assert.Equal(new[] { "sound rogueSwing", "sound rogueStab", "sound throwKnife" }, printed.Where(l => l.StartsWith("sound")));
         Assert.Equal(1, Copies("Knife1") + Copies("Knife2") + Copies("Knife3") - 2);
@@ -101,7 +75,7 @@ public class HeroTests : HeroTest
     [Fact]
     public void SorcererCastsBoltIceNovaAndFirePillars()
     {
-        Level(3);
+        Play(4, 3);
         Run("press Action1", "wait 0.2");
         Assert.Contains("sound sorcSpell1", printed);
         float x = Copy<ArcaneBolt>().transform.position.x;
@@ -115,13 +89,13 @@ public class HeroTests : HeroTest
         Assert.Equal(4, Copies("FireColumn"));
         Run("wait 0.7");
         Assert.Equal(3, Count("sound firePillar"));
-        Assert.Equal(0, level.p1UltCharge);
+        Assert.Equal(0, Level.p1UltCharge);
     }
 
     [Fact]
     public void TinkererShootsThrowsABombAndBuildsATurret()
     {
-        Level(4);
+        Play(4, 4);
         Run("press Action1", "wait 0.2");
         Assert.Contains("sound shotGun1", printed);
         Assert.Equal(3, Copies("SGBullet1") + Copies("SGBullet2") + Copies("SGBullet3"));
@@ -141,13 +115,13 @@ public class HeroTests : HeroTest
         Run("wait 0.5", "press Action3", "wait 0.7");
         Assert.NotNull(Copy<Turret>());
         Assert.Contains("sound turretShot", printed);
-        Assert.Equal(0, level.p1UltCharge);
+        Assert.Equal(0, Level.p1UltCharge);
     }
 
     [Fact]
     public void RangerShootsChargesAndRainsArrows()
     {
-        Level(5);
+        Play(4, 5);
         Run("press Action1", "wait 0.25");
         Assert.Contains("sound archerShoot", printed);
         Assert.NotNull(Copy<Arrow1>());
@@ -163,13 +137,13 @@ public class HeroTests : HeroTest
         float y = rain[0].transform.position.y;
         Run("wait 0.2");
         Assert.True(rain[0].transform.position.y < y - 2);
-        Assert.Equal(0, level.p1UltCharge);
+        Assert.Equal(0, Level.p1UltCharge);
     }
 
     [Fact]
     public void BarbarianSwingsUppercutsAndSpins()
     {
-        Level(1, 2);
+        Play(4, 1, 2);
         Run("press p2 Action1", "wait 0.8", "press p2 Action2", "wait 0.1");
         Assert.Contains("sound playBarbA1", printed);
         Assert.Contains("sound axeUpper", printed);
@@ -178,6 +152,6 @@ public class HeroTests : HeroTest
         Touch("LargeUltPot", 2);
         Run("wait 1", "press p2 Action3");
         Assert.Contains("sound spin1", printed);
-        Assert.Equal(0, level.p2UltCharge);
+        Assert.Equal(0, Level.p2UltCharge);
     }
 }

@@ -14,6 +14,7 @@ public abstract class LevelTest : WorldTest
     {
         Load(1);
         RunState.multiplayer = p2Char > 0;
+        RunState.p1Dead = p1Char == 0;
         RunState.p2Dead = p2Char == 0;
         RunState.player1Char = p1Char;
         RunState.player2Char = p2Char;
