@@ -177,7 +177,7 @@ namespace UnityEngine
         public Coroutine StartCoroutine(string methodName) =>
             StartCoroutine((IEnumerator)World.FindMethod(GetType(), methodName).Invoke(this, null));
 
-        public void StopAllCoroutines() { foreach (var r in routines) r.done = true; routines.Clear(); }
+        internal void StopAllCoroutines() { foreach (var r in routines) r.done = true; routines.Clear(); }
 
         public void Invoke(string methodName, float time) => InvokeRepeating(methodName, time, -1);
 
