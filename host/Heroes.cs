@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using UnityEngine;
+using static Host.Scenes;
 
 namespace Host
 {
@@ -178,9 +179,5 @@ namespace Host
             go.SetActive(false);
             return go;
         }
-
-        /// <summary>Sets the hero's public field when its class has one.</summary>
-        static void Set(Component hero, string field, object value) =>
-            hero.GetType().GetField(field)?.SetValue(hero, value);
     }
 }

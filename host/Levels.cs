@@ -67,8 +67,6 @@ namespace Host
             return names.GetRange(from, names.IndexOf(last) - from + 1);
         }
 
-        static void Set(object script, string field, object value) => script.GetType().GetField(field)?.SetValue(script, value);
-
         /// <summary>
         /// What every level has: "Camera" (main camera, LevelController and the level's camera
         /// script), "AudioController", the HUD, GoArrow, StopGo, the game-over UI, the ground and the

@@ -13,7 +13,7 @@ namespace Host
     /// wires those links, and leaves every other public reference to Fill, which gives it a blank
     /// placeholder named after its field.
     /// </summary>
-    public static partial class Scenes
+    public static class Scenes
     {
         static readonly List<GameObject> prefabs = new List<GameObject>();
 
@@ -72,6 +72,9 @@ namespace Host
             (Component)typeof(GameObject).GetMethod("AddComponent").MakeGenericMethod(script).Invoke(go, null);
 
         public static T Get<T>(GameObject go) where T : class => go.GetComponent<T>();
+
+        /// <summary>Sets a script's public field when its class has one.</summary>
+        public static void Set(object script, string field, object value) => script.GetType().GetField(field)?.SetValue(script, value);
 
         /// <summary>The object every scene has: "AudioController", one clip per sound.</summary>
         public static GameObject Audio() => Obj("AudioController", typeof(AudioSource), typeof(AudioController));
@@ -153,11 +156,10 @@ namespace Host
             var p2 = Obj("CSP2", typeof(CSP2));
             foreach (var cursor in new MonoBehaviour[] { Get<CSP1>(p1), Get<CSP2>(p2) })
             {
-                dynamic c = cursor;
-                c.CameraController = menu;
-                c.audioController = audio;
-                c.barb = slots[0]; c.ranger = slots[1]; c.thief = slots[2];
-                c.sorc = slots[3]; c.tink = slots[4]; c.knight = slots[5];
+                Set(cursor, "CameraController", menu);
+                Set(cursor, "audioController", audio);
+                string[] fields = { "barb", "ranger", "thief", "sorc", "tink", "knight" };
+                for (int i = 0; i < 6; i++) Set(cursor, fields[i], slots[i]);
             }
             Get<CSP1>(p1).CSP2 = p2;
             Get<CSP2>(p2).CSP1 = p1;
