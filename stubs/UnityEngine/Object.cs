@@ -167,11 +167,10 @@ namespace UnityEngine
 
         public Coroutine StartCoroutine(IEnumerator routine)
         {
-            var r = new Routine { owner = this, stack = new Stack<IEnumerator>() };
-            r.stack.Push(routine);
+            var r = new Routine { owner = this, body = routine };
             routines.Add(r);
             r.Step();
-            return r.handle;
+            return new Coroutine();
         }
 
         public Coroutine StartCoroutine(string methodName) =>
@@ -221,12 +220,10 @@ namespace UnityEngine
     internal class Routine
     {
         public MonoBehaviour owner;
-        public Stack<IEnumerator> stack;
+        public IEnumerator body;
         public string method;
         public float repeat;
         public double wakeAt;
-        public Coroutine handle = new Coroutine();
-        public Routine waitFor;
         public bool done;
 
         public void Step()
@@ -237,20 +234,12 @@ namespace UnityEngine
                 if (repeat >= 0) wakeAt = Time.time + repeat; else done = true;
                 return;
             }
-            while (stack.Count > 0 && !done)
-            {
-                IEnumerator top = stack.Peek();
-                if (!top.MoveNext()) { stack.Pop(); continue; }
-                object y = top.Current;
-                if (y is WaitForSeconds w) { wakeAt = Time.time + w.seconds; return; }
-                if (y is Coroutine c) { waitFor = owner.routines.FirstOrDefault(r => r.handle == c); if (waitFor != null) return; continue; }
-                if (y is IEnumerator e) { stack.Push(e); continue; }
-                wakeAt = Time.time; return;
-            }
-            done = true;
+            // The scripts only wait for seconds; anything else waits for the next frame.
+            if (!body.MoveNext()) { done = true; return; }
+            wakeAt = Time.time + (body.Current is WaitForSeconds w ? w.seconds : World.FrameStep);
         }
 
-        public bool Ready(double now) => !done && (waitFor == null || waitFor.done) && now >= wakeAt - 1e-5;
+        public bool Ready(double now) => !done && now >= wakeAt - 1e-5;
     }
 
     [AttributeUsage(AttributeTargets.Field)]
