@@ -4,8 +4,8 @@ using UnityEngine.SceneManagement;
 /// <summary>
 /// Holds the run's state across scenes: the menu choice, the mode, each player's hero (1 knight,
 /// 2 barbarian, 3 sorcerer, 4 tinkerer, 5 ranger, 6 thief), death flags, the running score, extra
-/// lives and the saved high scores. Only the first one lives on; a menu's own copy that meets it
-/// removes itself.
+/// lives and the saved high scores. The menu scene's own copy lives on, as the menu's scripts are
+/// linked to it; one left from an earlier visit is destroyed.
 /// </summary>
 public class MainMenuController : MonoBehaviour
 {
@@ -25,10 +25,7 @@ public class MainMenuController : MonoBehaviour
     void Awake()
     {
         if (current != null && current != this)
-        {
-            Destroy(gameObject);
-            return;
-        }
+            Destroy(current.gameObject);
         current = this;
         DontDestroyOnLoad(gameObject);
         // The keys the levels, game over and credits save under.

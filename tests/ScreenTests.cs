@@ -90,6 +90,14 @@ public class ScreenTests : WorldTest
     }
 
     [Fact]
+    public void MultiplayerAfterTheDemoGivesPlayerTwoACursor()
+    {
+        Load(1);
+        Run("hold Action3 4.5", "press Start", "wait 0.1", "axis Move Vertical -1 0.1", "press Jump", "wait 0.1");
+        Assert.NotNull(GameObject.Find("CSP2"));
+    }
+
+    [Fact]
     public void CharacterSelectPicksTheThiefAndStartsLevelOne()
     {
         Load(1);
