@@ -9,8 +9,8 @@ namespace Host
     public static class Heroes
     {
         // By character id: 1 knight, 2 barbarian, 3 sorcerer, 4 tinkerer, 5 ranger, 6 thief.
-        static readonly Type[] player1 = { null, typeof(Warrior), null, typeof(Sorc), typeof(Tinkerer), typeof(Centaur), typeof(Rogue) };
-        static readonly Type[] player2 = { null, typeof(P2Warrior), typeof(P2Barb), typeof(P2Sorc), typeof(P2Tinkerer), null, typeof(P2Rogue) };
+        static readonly Type[] player1 = { null, typeof(Warrior), typeof(Barb), typeof(Sorc), typeof(Tinkerer), typeof(Centaur), typeof(Rogue) };
+        static readonly Type[] player2 = { null, typeof(P2Warrior), typeof(P2Barb), typeof(P2Sorc), typeof(P2Tinkerer), typeof(P2Centaur), typeof(P2Rogue) };
 
         /// <summary>
         /// Player 1 or 2, tagged "Player1" / "Player2", standing with its feet at the position. A
@@ -111,15 +111,18 @@ namespace Host
             Scenes.Child(go, "TurretFollow", new Vector3(-0.8f, 1.8f)).tag = "TurretFollow";
             Type[] pellets = { typeof(SGBullet1), typeof(SGBullet2), typeof(SGBullet3), typeof(SGBullet4), typeof(SGBullet5), typeof(SGBullet6) };
             for (int i = 0; i < 6; i++) Set(hero, "bullet" + (i + 1), Piece(pellets[i].Name, pellets[i]));
-            // The right-facing bomb's script is not in this code: bombPre is left to a placeholder.
-            var bomb = Piece("Bomb2", typeof(Bomb2), typeof(Rigidbody2D), typeof(BoxCollider2D));
-            bomb.GetComponent<Rigidbody2D>().mass = 6;
-            bomb.GetComponent<BoxCollider2D>().size = new Vector2(0.3f, 0.3f);
-            var bomb2 = bomb.GetComponent<Bomb2>();
-            bomb2.groundExplode = Piece("BombExplode", typeof(BombExplode)).gameObject;
-            bomb2.playerExplode = bomb2.groundExplode;
-            bomb2.explodePoint = Scenes.Child(bomb.gameObject, "explodePoint", Vector3.zero).transform;
-            Set(hero, "bombPre2", bomb);
+            var explode = Piece("BombExplode", typeof(BombExplode)).gameObject;
+            foreach (var (field, script) in new[] { ("bombPre", typeof(Bomb)), ("bombPre2", typeof(Bomb2)) })
+            {
+                var bomb = Piece(script.Name, script, typeof(Rigidbody2D), typeof(BoxCollider2D));
+                bomb.GetComponent<Rigidbody2D>().mass = 6;
+                bomb.GetComponent<BoxCollider2D>().size = new Vector2(0.3f, 0.3f);
+                var fuse = World.Components(bomb.gameObject).Last();
+                Set(fuse, "groundExplode", explode);
+                Set(fuse, "playerExplode", explode);
+                Set(fuse, "explodePoint", Scenes.Child(bomb.gameObject, "explodePoint", Vector3.zero).transform);
+                Set(hero, field, bomb);
+            }
             var turret = Piece("Turret", typeof(Turret));
             var gun = turret.GetComponent<Turret>();
             gun.bulletPre = Piece("Bullet1", typeof(Bullet1));

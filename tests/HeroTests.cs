@@ -103,11 +103,18 @@ public class HeroTests : HeroTest
         Assert.Contains("sound shotGun2", printed);
         Assert.Equal(0, Copies("SGBullet1"));
 
-        Run("wait 0.5", "axis Move Horizontal -1 0.05", "press Action2", "wait 0.55");
+        // Facing right as it starts, then left once the 5 s cooldown is over.
+        Run("wait 0.5", "press Action2", "wait 0.55");
         Assert.Contains("sound bombToss", printed);
-        Assert.True(Copy<Bomb2>().GetComponent<Rigidbody2D>().velocity.x < 0);
+        Assert.True(Copy<Bomb>().GetComponent<Rigidbody2D>().velocity.x > 0);
         Run("wait 1.5");
         Assert.Contains("sound bombExplode", printed);
+        Assert.Null(Copy<Bomb>());
+
+        Run("wait 3", "axis Move Horizontal -1 0.05", "press Action2", "wait 0.55");
+        Assert.True(Copy<Bomb2>().GetComponent<Rigidbody2D>().velocity.x < 0);
+        Run("wait 1.5");
+        Assert.Equal(2, Count("sound bombExplode"));
         Assert.Null(Copy<Bomb2>());
         Assert.Equal(1, Copies("BombExplode"));
 
@@ -118,40 +125,46 @@ public class HeroTests : HeroTest
         Assert.Equal(0, Level.p1UltCharge);
     }
 
-    [Fact]
-    public void RangerShootsChargesAndRainsArrows()
+    [Theory]
+    [InlineData(1)]
+    [InlineData(2)]
+    public void RangerShootsChargesAndRainsArrows(int n)
     {
-        Play(4, 5);
-        Run("press Action1", "wait 0.25");
+        string p = n == 1 ? "" : "p2 ";
+        if (n == 1) Play(4, 5); else Play(4, 1, 5);
+        Run("press " + p + "Action1", "wait 0.25");
         Assert.Contains("sound archerShoot", printed);
         Assert.NotNull(Copy<Arrow1>());
-        Run("wait 0.6", "press Action2", "wait 0.45");
+        Run("wait 0.6", "press " + p + "Action2", "wait 0.45");
         Assert.Contains("sound chargedArrow", printed);
         Assert.NotNull(Copy<ChargedArrow1>());
 
-        Touch("LargeUltPot");
-        Run("wait 0.5", "press Action3", "wait 0.9");
+        Touch("LargeUltPot", n);
+        Run("wait 0.5", "press " + p + "Action3", "wait 0.9");
         Assert.Contains("sound archerUlt", printed);
         var rain = World.All<MonoBehaviour>().Where(m => m.GetType().Name.StartsWith("UltADown")).ToList();
         Assert.Equal(5, rain.Count);
         float y = rain[0].transform.position.y;
         Run("wait 0.2");
         Assert.True(rain[0].transform.position.y < y - 2);
-        Assert.Equal(0, Level.p1UltCharge);
+        Assert.Equal(0, n == 1 ? Level.p1UltCharge : Level.p2UltCharge);
     }
 
-    [Fact]
-    public void BarbarianSwingsUppercutsAndSpins()
+    [Theory]
+    [InlineData(1)]
+    [InlineData(2)]
+    public void BarbarianSwingsUppercutsAndSpins(int n)
     {
-        Play(4, 1, 2);
-        Run("press p2 Action1", "wait 0.8", "press p2 Action2", "wait 0.1");
+        string p = n == 1 ? "" : "p2 ";
+        if (n == 1) Play(4, 2); else Play(4, 1, 2);
+        Run("press " + p + "Action1", "wait 0.8", "press " + p + "Action2", "wait 0.1");
         Assert.Contains("sound playBarbA1", printed);
         Assert.Contains("sound axeUpper", printed);
-        Assert.Equal("attack2UI2", Hero(2).GetComponent<P2Barb>().attack2UI.GetComponent<SpriteRenderer>().sprite.name);
+        Assert.Equal("attack2UI2", GameObject.Find("P" + n + "Attack2UI").GetComponent<SpriteRenderer>().sprite.name);
 
-        Touch("LargeUltPot", 2);
-        Run("wait 1", "press p2 Action3");
+        Touch("LargeUltPot", n);
+        Run("wait 1", "press " + p + "Action3");
         Assert.Contains("sound spin1", printed);
-        Assert.Equal(0, Level.p2UltCharge);
+        Assert.Equal(0, n == 1 ? Level.p1UltCharge : Level.p2UltCharge);
     }
 }
