@@ -5,15 +5,6 @@ using Xunit;
 /// <summary>The rules the heroes rest on, each tried on the classes that carry it.</summary>
 public class HeroRuleTests : HeroTest
 {
-    /// <summary>Player n's hero in the run (the other player out of it), driven by its own input.</summary>
-    void Play(int n, int hero)
-    {
-        if (n == 1) base.Play(4, hero); else base.Play(4, 0, hero);
-    }
-
-    void Do(int n, params string[] commands) =>
-        Run(commands.Select(c => n == 2 && c.Split(' ')[0] is "press" or "hold" or "axis" ? c.Insert(c.IndexOf(' '), " p2") : c).ToArray());
-
     int HP(int n) => n == 1 ? Level.player1HP : Level.player2HP;
 
     [Theory]
@@ -48,11 +39,11 @@ public class HeroRuleTests : HeroTest
         SetCharge(n, 99);
         Do(n, "press Action3", "wait 1.5");
         Assert.False(Seen());
-        Assert.Equal(99, n == 1 ? Level.p1UltCharge : Level.p2UltCharge);
+        Assert.Equal(99, Ult(n));
         SetCharge(n, 100);
         Do(n, "press Action3", "wait 1.5");
         Assert.True(Seen());
-        Assert.Equal(0, n == 1 ? Level.p1UltCharge : Level.p2UltCharge);
+        Assert.Equal(0, Ult(n));
     }
 
     void SetCharge(int n, float charge)
@@ -104,7 +95,7 @@ public class HeroRuleTests : HeroTest
         Touch(pot, n);
         Touch(pot, n);
         Run("wait 0.1");
-        Assert.Equal(after, ult ? (int)(n == 1 ? Level.p1UltCharge : Level.p2UltCharge) : HP(n));
+        Assert.Equal(after, ult ? (int)Ult(n) : HP(n));
         Assert.Equal(1, Count("sound playPotion"));
     }
 
@@ -189,7 +180,7 @@ public class HeroRuleTests : HeroTest
     [InlineData(false)] [InlineData(true)]
     public void AtHP0TheHeroDiesAndAloneEndsTheGame(bool multiplayer)
     {
-        if (multiplayer) Play(4, 1, 6); else base.Play(4, 6);
+        if (multiplayer) Play(4, 1, 6); else Play(1, 6);
         int n = multiplayer ? 2 : 1;
         if (n == 1) Level.player1HP = 5; else Level.player2HP = 5;
         Touch("EnemyAttack1", n);

@@ -18,6 +18,17 @@ public abstract class HeroTest : LevelTest
         return go;
     }
 
+    /// <summary>Player n's hero in the run (the other player out of it), driven by its own input.</summary>
+    protected void Play(int n, int hero)
+    {
+        if (n == 1) base.Play(4, hero); else base.Play(4, 0, hero);
+    }
+
+    protected void Do(int n, params string[] commands) =>
+        Run(commands.Select(c => n == 2 && c.Split(' ')[0] is "press" or "hold" or "axis" ? c.Insert(c.IndexOf(' '), " p2") : c).ToArray());
+
+    protected float Ult(int n) => n == 1 ? Level.p1UltCharge : Level.p2UltCharge;
+
     protected int Count(string line) => printed.Count(l => l == line);
 
     protected static int Copies(string prefab) => World.SceneObjects.Count(o => o.name == prefab + "(Clone)" && o.activeInHierarchy);
@@ -30,7 +41,7 @@ public class HeroTests : HeroTest
     [Fact]
     public void KnightAttacksBashesAndLeaps()
     {
-        Play(4, 1);
+        Play(1, 1);
         Run("press Action1", "wait 0.7", "press Action2", "wait 0.35");
         Assert.Contains("sound playKnightA1", printed);
         Assert.Contains("sound shieldSlam", printed);
@@ -53,7 +64,7 @@ public class HeroTests : HeroTest
     [Fact]
     public void ThiefSwingsStabsThrowsKnivesAndVanishes()
     {
-        Play(4, 6);
+        Play(1, 6);
         Run("press Action1", "wait 0.2", "press Action1", "wait 0.9", "press Action2", "wait 0.32");
         Assert.Equal(new[] { "sound rogueSwing", "sound rogueStab", "sound throwKnife" }, printed.Where(l => l.StartsWith("sound")));
         Assert.Equal(1, Copies("Knife1") + Copies("Knife2") + Copies("Knife3") - 2);
@@ -75,7 +86,7 @@ public class HeroTests : HeroTest
     [Fact]
     public void SorcererCastsBoltIceNovaAndFirePillars()
     {
-        Play(4, 3);
+        Play(1, 3);
         Run("press Action1", "wait 0.2");
         Assert.Contains("sound sorcSpell1", printed);
         float x = Copy<ArcaneBolt>().transform.position.x;
@@ -95,7 +106,7 @@ public class HeroTests : HeroTest
     [Fact]
     public void TinkererShootsThrowsABombAndBuildsATurret()
     {
-        Play(4, 4);
+        Play(1, 4);
         Run("press Action1", "wait 0.2");
         Assert.Contains("sound shotGun1", printed);
         Assert.Equal(3, Copies("SGBullet1") + Copies("SGBullet2") + Copies("SGBullet3"));
@@ -130,24 +141,23 @@ public class HeroTests : HeroTest
     [InlineData(2)]
     public void RangerShootsChargesAndRainsArrows(int n)
     {
-        string p = n == 1 ? "" : "p2 ";
-        if (n == 1) Play(4, 5); else Play(4, 1, 5);
-        Run("press " + p + "Action1", "wait 0.25");
+        Play(n, 5);
+        Do(n, "press Action1", "wait 0.25");
         Assert.Contains("sound archerShoot", printed);
         Assert.NotNull(Copy<Arrow1>());
-        Run("wait 0.6", "press " + p + "Action2", "wait 0.45");
+        Do(n, "wait 0.6", "press Action2", "wait 0.45");
         Assert.Contains("sound chargedArrow", printed);
         Assert.NotNull(Copy<ChargedArrow1>());
 
         Touch("LargeUltPot", n);
-        Run("wait 0.5", "press " + p + "Action3", "wait 0.9");
+        Do(n, "wait 0.5", "press Action3", "wait 0.9");
         Assert.Contains("sound archerUlt", printed);
         var rain = World.All<MonoBehaviour>().Where(m => m.GetType().Name.StartsWith("UltADown")).ToList();
         Assert.Equal(5, rain.Count);
         float y = rain[0].transform.position.y;
         Run("wait 0.2");
         Assert.True(rain[0].transform.position.y < y - 2);
-        Assert.Equal(0, n == 1 ? Level.p1UltCharge : Level.p2UltCharge);
+        Assert.Equal(0, Ult(n));
     }
 
     [Theory]
@@ -155,16 +165,15 @@ public class HeroTests : HeroTest
     [InlineData(2)]
     public void BarbarianSwingsUppercutsAndSpins(int n)
     {
-        string p = n == 1 ? "" : "p2 ";
-        if (n == 1) Play(4, 2); else Play(4, 1, 2);
-        Run("press " + p + "Action1", "wait 0.8", "press " + p + "Action2", "wait 0.1");
+        Play(n, 2);
+        Do(n, "press Action1", "wait 0.8", "press Action2", "wait 0.1");
         Assert.Contains("sound playBarbA1", printed);
         Assert.Contains("sound axeUpper", printed);
         Assert.Equal("attack2UI2", GameObject.Find("P" + n + "Attack2UI").GetComponent<SpriteRenderer>().sprite.name);
 
         Touch("LargeUltPot", n);
-        Run("wait 1", "press " + p + "Action3");
+        Do(n, "wait 1", "press Action3");
         Assert.Contains("sound spin1", printed);
-        Assert.Equal(0, n == 1 ? Level.p1UltCharge : Level.p2UltCharge);
+        Assert.Equal(0, Ult(n));
     }
 }
