@@ -59,7 +59,7 @@ namespace Host
                     Frames(1);
                     break;
                 case "kill":
-                    Levels.Kill();
+                    for (int i = words.Count > 0 ? (int)Number(words, 0) : 1; i > 0; i--) Levels.Kill();
                     Frames(1);
                     break;
                 case "stone":

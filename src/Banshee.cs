@@ -52,6 +52,7 @@ public class Banshee : MonoBehaviour
     public Transform ghostSpawn4;
 
     bool startFight = false;
+    bool fadedIn = false;
 
     // Start is called before the first frame update
     void Start()
@@ -139,11 +140,11 @@ public class Banshee : MonoBehaviour
         if (isAttacking || inFlame)
         {
             // The boss is drawn at 0.63 alpha by default and fully opaque while attacking or
-            // inside BlueFlame. This runs every frame, so any color set elsewhere is overwritten
-            // here.
+            // inside BlueFlame. Once FadeIn is over this runs every frame, so any color set
+            // elsewhere is overwritten here.
             GetComponent<SpriteRenderer>().material.color = new Color(1f, 1f, 1f, 1f);
         }
-        else
+        else if (fadedIn)
             GetComponent<SpriteRenderer>().material.color = new Color(1f, 1f, 1f, 0.63f);
 
         if(inAttackRange && !attackOnCD2 && !hitStun && !stunned && !deathStarted)
@@ -266,14 +267,14 @@ public class Banshee : MonoBehaviour
     }
 
     /// <summary>
-    /// UltStun freezes the boss for 1.25 s. Stun is released here, but the Stunned animator flag is
-    /// not cleared in this method.
+    /// UltStun freezes the boss for 1.25 s. Stun and the Stunned animator flag are released here.
     /// </summary>
     IEnumerator Stun()
     {
         anim.SetTrigger("Scream");
         yield return new WaitForSeconds(1.25f);
         stunned = false;
+        anim.SetBool("Stunned", false);
     }
 
     void OnTriggerExit2D(Collider2D col)
@@ -414,6 +415,7 @@ public class Banshee : MonoBehaviour
         GetComponent<SpriteRenderer>().material.color = new Color(1f, 1f, 1f, 0.5f);
         yield return new WaitForSeconds(0.075f);
         GetComponent<SpriteRenderer>().material.color = new Color(1f, 1f, 1f, 0.63f);
+        fadedIn = true;
         yield return new WaitForSeconds(0.8f);
         anim.SetTrigger("Scream");
         yield return new WaitForSeconds(0.15f);

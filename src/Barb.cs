@@ -562,7 +562,10 @@ public class Barb : MonoBehaviour
         GetComponent<SpriteRenderer>().material.color = new Color(1f, 1f, 1f, 0.5f);
         yield return new WaitForSeconds(0.1f);
         GetComponent<SpriteRenderer>().material.color = new Color(1f, 1f, 1f, 1f);
-        justHit = false;
+        if(!deathStarted)
+        {
+            justHit = false;
+        }
         gameObject.layer = 8;
         groundCheckGO.layer = 8;
     }
@@ -647,12 +650,13 @@ public class Barb : MonoBehaviour
     void OnBecameInvisible()
     {
         onScreen = false;
-        StartCoroutine(CheckOnScreen());
+        StartCoroutine("CheckOnScreen");
     }
 
     void OnBecameVisible()
     {
         onScreen = true;
+        StopCoroutine("CheckOnScreen");
     }
 
     IEnumerator CheckOnScreen()

@@ -174,29 +174,29 @@ public class Level1Cam : MonoBehaviour
             StartCoroutine(StartNextLevel());
         }
         // Each threshold is a running total of kills, not a count per wave. It is compared with
-        // ==, so a wave ends only on a step where the total is exactly that value.
+        // >=, so a wave ends even when two kills in one step carry the total past that value.
         if (gameObject.GetComponent<LevelController>().players == 1)
         {
-            if (gameObject.GetComponent<LevelController>().enemiesDead == 2 && !firstFightEnded)//First Fight Ended
+            if (gameObject.GetComponent<LevelController>().enemiesDead >= 2 && !firstFightEnded)//First Fight Ended
             {
                 // Each CameraControl sets its own "ended" flag before its first yield.
                 // StartCoroutine runs that line at once, so the next step does not start a second
                 // copy.
                 StartCoroutine(CameraControl2());
             }
-            if (gameObject.GetComponent<LevelController>().enemiesDead == 4 && !secondFightEnded)//Second Fight Ended
+            if (gameObject.GetComponent<LevelController>().enemiesDead >= 4 && !secondFightEnded)//Second Fight Ended
             {
                 StartCoroutine(CameraControl3());
             }
-            if (gameObject.GetComponent<LevelController>().enemiesDead == 6 && !thirdFightEnded)//Third Fight Ended
+            if (gameObject.GetComponent<LevelController>().enemiesDead >= 6 && !thirdFightEnded)//Third Fight Ended
             {
                 StartCoroutine(CameraControl4());
             }
-            if (gameObject.GetComponent<LevelController>().enemiesDead == 8 && !fourthFightEnded)//Fourth Fight Ended
+            if (gameObject.GetComponent<LevelController>().enemiesDead >= 8 && !fourthFightEnded)//Fourth Fight Ended
             {
                 StartCoroutine(CameraControl5());
             }
-            if (gameObject.GetComponent<LevelController>().enemiesDead == 11 && !fifthFightEnded)//Fifth Fight Ended
+            if (gameObject.GetComponent<LevelController>().enemiesDead >= 11 && !fifthFightEnded)//Fifth Fight Ended
             {
                 StartCoroutine(CameraControl6());
             }
@@ -210,23 +210,23 @@ public class Level1Cam : MonoBehaviour
         }
         else
         {
-            if (gameObject.GetComponent<LevelController>().enemiesDead == 2 && !firstFightEnded)//First Fight Ended
+            if (gameObject.GetComponent<LevelController>().enemiesDead >= 2 && !firstFightEnded)//First Fight Ended
             {
                 StartCoroutine(CameraControl2());
             }
-            if (gameObject.GetComponent<LevelController>().enemiesDead == 4 && !secondFightEnded)//Second Fight Ended
+            if (gameObject.GetComponent<LevelController>().enemiesDead >= 4 && !secondFightEnded)//Second Fight Ended
             {
                 StartCoroutine(CameraControl3());
             }
-            if (gameObject.GetComponent<LevelController>().enemiesDead == 6 && !thirdFightEnded)//Third Fight Ended
+            if (gameObject.GetComponent<LevelController>().enemiesDead >= 6 && !thirdFightEnded)//Third Fight Ended
             {
                 StartCoroutine(CameraControl4());
             }
-            if (gameObject.GetComponent<LevelController>().enemiesDead == 8 && !fourthFightEnded)//Fourth Fight Ended
+            if (gameObject.GetComponent<LevelController>().enemiesDead >= 8 && !fourthFightEnded)//Fourth Fight Ended
             {
                 StartCoroutine(CameraControl5());
             }
-            if (gameObject.GetComponent<LevelController>().enemiesDead == 11 && !fifthFightEnded)//Fifth Fight Ended
+            if (gameObject.GetComponent<LevelController>().enemiesDead >= 11 && !fifthFightEnded)//Fifth Fight Ended
             {
                 StartCoroutine(CameraControl6());
             }

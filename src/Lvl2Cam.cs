@@ -182,9 +182,9 @@ public class Lvl2Cam : MonoBehaviour
                 vikingSkelPat1.SetActive(true);
             }
 
-            // Each count stays true for many steps until the next kill. The matching CameraControl
+            // Each count stays reached from then on. The matching CameraControl
             // sets its fight flag before its first yield, so only one coroutine starts per wave.
-            if (this.gameObject.GetComponent<LevelController>().enemiesDead == 5)
+            if (this.gameObject.GetComponent<LevelController>().enemiesDead >= 5)
             {
                 if (firstFightEnded == false)
                 {
@@ -192,7 +192,7 @@ public class Lvl2Cam : MonoBehaviour
                 }
             }
 
-            if (this.gameObject.GetComponent<LevelController>().enemiesDead == 7)
+            if (this.gameObject.GetComponent<LevelController>().enemiesDead >= 7)
             {
                 if (secondFightEnded == false)
                 {
@@ -200,7 +200,7 @@ public class Lvl2Cam : MonoBehaviour
                 }
             }
 
-            if (this.gameObject.GetComponent<LevelController>().enemiesDead == 9)
+            if (this.gameObject.GetComponent<LevelController>().enemiesDead >= 9)
             {
                 if (thirdFightEnded == false)
                 {
@@ -208,7 +208,7 @@ public class Lvl2Cam : MonoBehaviour
                 }
             }
 
-            if (this.gameObject.GetComponent<LevelController>().enemiesDead == 12)
+            if (this.gameObject.GetComponent<LevelController>().enemiesDead >= 12)
             {
                 if (fourthFightEnded == false)
                 {
@@ -233,7 +233,7 @@ public class Lvl2Cam : MonoBehaviour
                 vikingSkelPat1.SetActive(true);
             }
 
-            if (this.gameObject.GetComponent<LevelController>().enemiesDead == 5)
+            if (this.gameObject.GetComponent<LevelController>().enemiesDead >= 5)
             {
                 if (firstFightEnded == false)
                 {
@@ -241,7 +241,7 @@ public class Lvl2Cam : MonoBehaviour
                 }
             }
 
-            if (this.gameObject.GetComponent<LevelController>().enemiesDead == 7)
+            if (this.gameObject.GetComponent<LevelController>().enemiesDead >= 7)
             {
                 if (secondFightEnded == false)
                 {
@@ -249,7 +249,7 @@ public class Lvl2Cam : MonoBehaviour
                 }
             }
 
-            if (this.gameObject.GetComponent<LevelController>().enemiesDead == 9)
+            if (this.gameObject.GetComponent<LevelController>().enemiesDead >= 9)
             {
                 if (thirdFightEnded == false)
                 {
@@ -257,7 +257,7 @@ public class Lvl2Cam : MonoBehaviour
                 }
             }
 
-            if (this.gameObject.GetComponent<LevelController>().enemiesDead == 12)
+            if (this.gameObject.GetComponent<LevelController>().enemiesDead >= 12)
             {
                 if (fourthFightEnded == false)
                 {

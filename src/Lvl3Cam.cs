@@ -110,28 +110,28 @@ public class Lvl3Cam : MonoBehaviour
             SceneManager.LoadScene(SceneManager.GetActiveScene().buildIndex + 1);
         }
 
-        // Each threshold fires only on a FixedUpdate where enemiesDead equals it exactly. Each
+        // Each threshold fires on the first FixedUpdate where enemiesDead has reached it. Each
         // CameraControl coroutine sets its own Ended flag before its first yield. StartCoroutine
-        // runs that far at once, so later ticks at the same count cannot start it again.
+        // runs that far at once, so later ticks cannot start it again.
         if (gameObject.GetComponent<LevelController>().players == 1)
         {
-            if (gameObject.GetComponent<LevelController>().enemiesDead == 2 && !firstFightEnded)
+            if (gameObject.GetComponent<LevelController>().enemiesDead >= 2 && !firstFightEnded)
             {
                 StartCoroutine(CameraControl2());
             }
-            if (gameObject.GetComponent<LevelController>().enemiesDead == 4 && !secondFightEnded)
+            if (gameObject.GetComponent<LevelController>().enemiesDead >= 4 && !secondFightEnded)
             {
                 StartCoroutine(CameraControl3());
             }
-            if (gameObject.GetComponent<LevelController>().enemiesDead == 6 && !thirdFightEnded)
+            if (gameObject.GetComponent<LevelController>().enemiesDead >= 6 && !thirdFightEnded)
             {
                 StartCoroutine(CameraControl4());
             }
-            if (gameObject.GetComponent<LevelController>().enemiesDead == 8 && !fourthFightEnded)
+            if (gameObject.GetComponent<LevelController>().enemiesDead >= 8 && !fourthFightEnded)
             {
                 StartCoroutine(CameraControl5());
             }
-            if (gameObject.GetComponent<LevelController>().enemiesDead == 10 && !fifthFightEnded)
+            if (gameObject.GetComponent<LevelController>().enemiesDead >= 10 && !fifthFightEnded)
             {
                 StartCoroutine(CameraControl6());
             }
@@ -142,23 +142,23 @@ public class Lvl3Cam : MonoBehaviour
         }
         else
         {
-            if (gameObject.GetComponent<LevelController>().enemiesDead == 2 && !firstFightEnded)
+            if (gameObject.GetComponent<LevelController>().enemiesDead >= 2 && !firstFightEnded)
             {
                 StartCoroutine(CameraControl2());
             }
-            if (gameObject.GetComponent<LevelController>().enemiesDead == 4 && !secondFightEnded)
+            if (gameObject.GetComponent<LevelController>().enemiesDead >= 4 && !secondFightEnded)
             {
                 StartCoroutine(CameraControl3());
             }
-            if (gameObject.GetComponent<LevelController>().enemiesDead == 6 && !thirdFightEnded)
+            if (gameObject.GetComponent<LevelController>().enemiesDead >= 6 && !thirdFightEnded)
             {
                 StartCoroutine(CameraControl4());
             }
-            if (gameObject.GetComponent<LevelController>().enemiesDead == 8 && !fourthFightEnded)
+            if (gameObject.GetComponent<LevelController>().enemiesDead >= 8 && !fourthFightEnded)
             {
                 StartCoroutine(CameraControl5());
             }
-            if (gameObject.GetComponent<LevelController>().enemiesDead == 10 && !fifthFightEnded)
+            if (gameObject.GetComponent<LevelController>().enemiesDead >= 10 && !fifthFightEnded)
             {
                 StartCoroutine(CameraControl6());
             }

@@ -106,30 +106,30 @@ public class Lvl5Cam : MonoBehaviour
         if(gameObject.GetComponent<LevelController>().players == 1)
         {
             // The thresholds are running totals from LevelController.enemiesDead, and a wave fires
-            // only when the count equals one exactly. Each CameraControl coroutine sets its
+            // once the count has reached one. Each CameraControl coroutine sets its
             // ...Ended flag before its first yield, so the flag is already set when StartCoroutine
             // returns and the next step does not start it again.
-            if(gameObject.GetComponent<LevelController>().enemiesDead == 3 && !firstFightEnded)
+            if(gameObject.GetComponent<LevelController>().enemiesDead >= 3 && !firstFightEnded)
             {
                 StartCoroutine(CameraControl2());
             }
-            if(gameObject.GetComponent<LevelController>().enemiesDead == 6 && !secondFightEnded)
+            if(gameObject.GetComponent<LevelController>().enemiesDead >= 6 && !secondFightEnded)
             {
                 StartCoroutine(CameraControl3());
             }
-            if(gameObject.GetComponent<LevelController>().enemiesDead == 9 && !thirdFightEnded)
+            if(gameObject.GetComponent<LevelController>().enemiesDead >= 9 && !thirdFightEnded)
             {
                 StartCoroutine(CameraControl4());
             }
-            if(gameObject.GetComponent<LevelController>().enemiesDead == 12 && !fourthFightEnded)
+            if(gameObject.GetComponent<LevelController>().enemiesDead >= 12 && !fourthFightEnded)
             {
                 StartCoroutine(CameraControl5());
             }
-            if(gameObject.GetComponent<LevelController>().enemiesDead == 17 && !fifthFightEnded)
+            if(gameObject.GetComponent<LevelController>().enemiesDead >= 17 && !fifthFightEnded)
             {
                 StartCoroutine(CameraControl6());
             }
-            if(gameObject.GetComponent<LevelController>().enemiesDead == 23 && !sixthFightEnded)
+            if(gameObject.GetComponent<LevelController>().enemiesDead >= 23 && !sixthFightEnded)
             {
                 StartCoroutine(CameraControl7());
             }
@@ -139,27 +139,27 @@ public class Lvl5Cam : MonoBehaviour
             }
         }else
         {
-            if(gameObject.GetComponent<LevelController>().enemiesDead == 3 && !firstFightEnded)
+            if(gameObject.GetComponent<LevelController>().enemiesDead >= 3 && !firstFightEnded)
             {
                 StartCoroutine(CameraControl2());
             }
-            if(gameObject.GetComponent<LevelController>().enemiesDead == 6 && !secondFightEnded)
+            if(gameObject.GetComponent<LevelController>().enemiesDead >= 6 && !secondFightEnded)
             {
                 StartCoroutine(CameraControl3());
             }
-            if(gameObject.GetComponent<LevelController>().enemiesDead == 9 && !thirdFightEnded)
+            if(gameObject.GetComponent<LevelController>().enemiesDead >= 9 && !thirdFightEnded)
             {
                 StartCoroutine(CameraControl4());
             }
-            if(gameObject.GetComponent<LevelController>().enemiesDead == 12 && !fourthFightEnded)
+            if(gameObject.GetComponent<LevelController>().enemiesDead >= 12 && !fourthFightEnded)
             {
                 StartCoroutine(CameraControl5());
             }
-            if(gameObject.GetComponent<LevelController>().enemiesDead == 17 && !fifthFightEnded)
+            if(gameObject.GetComponent<LevelController>().enemiesDead >= 17 && !fifthFightEnded)
             {
                 StartCoroutine(CameraControl6());
             }
-            if(gameObject.GetComponent<LevelController>().enemiesDead == 23 && !sixthFightEnded)
+            if(gameObject.GetComponent<LevelController>().enemiesDead >= 23 && !sixthFightEnded)
             {
                 StartCoroutine(CameraControl7());
             }

@@ -211,57 +211,57 @@ public class Lvl6Cam : MonoBehaviour
 		// players progress identically.
 		if (gameObject.GetComponent<LevelController>().players == 1)
         {
-			// Each step fires only while enemiesDead equals its exact count, and each coroutine
-			// sets its own flag before its first yield. So it starts once, but if two kills land
-			// in one step and the count skips a value, that stage never starts.
-			if (gameObject.GetComponent<LevelController>().enemiesDead == 3 && firstFightEnded == false)
+			// Each step fires once enemiesDead reaches its count, even if two kills in one step
+			// skip that value, and each coroutine sets its own flag before its first yield. So it
+			// starts once.
+			if (gameObject.GetComponent<LevelController>().enemiesDead >= 3 && firstFightEnded == false)
 			{
 				StartCoroutine(CameraControl2());
 			}
-			if(gameObject.GetComponent<LevelController>().enemiesDead == 5 && secondFightEnded == false)
+			if(gameObject.GetComponent<LevelController>().enemiesDead >= 5 && secondFightEnded == false)
 			{
 				StartCoroutine(CameraControl3());
 			}
-			if(gameObject.GetComponent<LevelController>().enemiesDead == 10 && thirdFightEnded == false)
+			if(gameObject.GetComponent<LevelController>().enemiesDead >= 10 && thirdFightEnded == false)
 			{
 				StartCoroutine(SecondWave1());
 			}
-			if (gameObject.GetComponent<LevelController>().enemiesDead == 12 && secondWave1Ended == false)
+			if (gameObject.GetComponent<LevelController>().enemiesDead >= 12 && secondWave1Ended == false)
 			{
 				StartCoroutine(CameraControl4());
 			}
-			if (gameObject.GetComponent<LevelController>().enemiesDead == 16 && fourthFightEnded == false)
+			if (gameObject.GetComponent<LevelController>().enemiesDead >= 16 && fourthFightEnded == false)
 			{
 				StartCoroutine(CameraControl5());
 			}
-			if (gameObject.GetComponent<LevelController>().enemiesDead == 18 && lastFightEnded == false)
+			if (gameObject.GetComponent<LevelController>().enemiesDead >= 18 && lastFightEnded == false)
 			{
 				StartCoroutine(EndLevel());
 			}
 		}
 		else
 		{
-			if(gameObject.GetComponent<LevelController>().enemiesDead == 3 && firstFightEnded == false)
+			if(gameObject.GetComponent<LevelController>().enemiesDead >= 3 && firstFightEnded == false)
 			{
 				StartCoroutine(CameraControl2());
 			}
-			if(gameObject.GetComponent<LevelController>().enemiesDead == 5 && secondFightEnded == false)
+			if(gameObject.GetComponent<LevelController>().enemiesDead >= 5 && secondFightEnded == false)
 			{
 				StartCoroutine(CameraControl3());
 			}
-			if(gameObject.GetComponent<LevelController>().enemiesDead == 10 && thirdFightEnded == false)
+			if(gameObject.GetComponent<LevelController>().enemiesDead >= 10 && thirdFightEnded == false)
 			{
 				StartCoroutine(SecondWave1());
 			}
-			if (gameObject.GetComponent<LevelController>().enemiesDead == 12 && secondWave1Ended == false)
+			if (gameObject.GetComponent<LevelController>().enemiesDead >= 12 && secondWave1Ended == false)
 			{
 				StartCoroutine(CameraControl4());
 			}
-			if (gameObject.GetComponent<LevelController>().enemiesDead == 16 && fourthFightEnded == false)
+			if (gameObject.GetComponent<LevelController>().enemiesDead >= 16 && fourthFightEnded == false)
 			{
 				StartCoroutine(CameraControl5());
 			}
-			if (gameObject.GetComponent<LevelController>().enemiesDead == 18 && lastFightEnded == false)
+			if (gameObject.GetComponent<LevelController>().enemiesDead >= 18 && lastFightEnded == false)
 			{
 				StartCoroutine(EndLevel());
 			}

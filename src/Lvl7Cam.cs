@@ -94,73 +94,73 @@ public class Lvl7Cam : MonoBehaviour
         // threshold.
         if (gameObject.GetComponent<LevelController>().players == 1)
         {
-            if (gameObject.GetComponent<LevelController>().enemiesDead == 3 && !firstFightEnded)
+            if (gameObject.GetComponent<LevelController>().enemiesDead >= 3 && !firstFightEnded)
             {
                 // Each handler sets its own fightEnded flag before its first yield. StartCoroutine
                 // runs it up to that yield right away, so the next physics tick sees the flag and
                 // does not start it twice.
                 StartCoroutine(CameraControl2());
             }
-            if (gameObject.GetComponent<LevelController>().enemiesDead == 6 && !secondFightEnded)
+            if (gameObject.GetComponent<LevelController>().enemiesDead >= 6 && !secondFightEnded)
             {
                 StartCoroutine(CameraControl3());
             }
-            if (gameObject.GetComponent<LevelController>().enemiesDead == 11 && !thirdFightEnded)
+            if (gameObject.GetComponent<LevelController>().enemiesDead >= 11 && !thirdFightEnded)
             {
                 StartCoroutine(CameraControl4());
             }
-            if (gameObject.GetComponent<LevelController>().enemiesDead == 14 && !fourthFightEnded)
+            if (gameObject.GetComponent<LevelController>().enemiesDead >= 14 && !fourthFightEnded)
             {
                 StartCoroutine(CameraControl5());
             }
-            if (gameObject.GetComponent<LevelController>().enemiesDead == 17 && !fifthFightEnded)
+            if (gameObject.GetComponent<LevelController>().enemiesDead >= 17 && !fifthFightEnded)
             {
                 StartCoroutine(CameraControl6());
             }
-            if (gameObject.GetComponent<LevelController>().enemiesDead == 20 && !sixthFightEnded)
+            if (gameObject.GetComponent<LevelController>().enemiesDead >= 20 && !sixthFightEnded)
             {
                 StartCoroutine(CameraControl7());
             }
-            if (gameObject.GetComponent<LevelController>().enemiesDead == 22 && !seventhFightEnded)
+            if (gameObject.GetComponent<LevelController>().enemiesDead >= 22 && !seventhFightEnded)
             {
                 StartCoroutine(CameraControl8());
             }
-            if (gameObject.GetComponent<LevelController>().enemiesDead == 23 && !bossFightEnded)
+            if (gameObject.GetComponent<LevelController>().enemiesDead >= 23 && !bossFightEnded)
             {
                 StartCoroutine(EndLevel());
             }
         }
         else
         {
-            if (gameObject.GetComponent<LevelController>().enemiesDead == 3 && !firstFightEnded)
+            if (gameObject.GetComponent<LevelController>().enemiesDead >= 3 && !firstFightEnded)
             {
                 StartCoroutine(CameraControl2());
             }
-            if (gameObject.GetComponent<LevelController>().enemiesDead == 6 && !secondFightEnded)
+            if (gameObject.GetComponent<LevelController>().enemiesDead >= 6 && !secondFightEnded)
             {
                 StartCoroutine(CameraControl3());
             }
-            if (gameObject.GetComponent<LevelController>().enemiesDead == 11 && !thirdFightEnded)
+            if (gameObject.GetComponent<LevelController>().enemiesDead >= 11 && !thirdFightEnded)
             {
                 StartCoroutine(CameraControl4());
             }
-            if (gameObject.GetComponent<LevelController>().enemiesDead == 14 && !fourthFightEnded)
+            if (gameObject.GetComponent<LevelController>().enemiesDead >= 14 && !fourthFightEnded)
             {
                 StartCoroutine(CameraControl5());
             }
-            if (gameObject.GetComponent<LevelController>().enemiesDead == 17 && !fifthFightEnded)
+            if (gameObject.GetComponent<LevelController>().enemiesDead >= 17 && !fifthFightEnded)
             {
                 StartCoroutine(CameraControl6());
             }
-            if (gameObject.GetComponent<LevelController>().enemiesDead == 20 && !sixthFightEnded)
+            if (gameObject.GetComponent<LevelController>().enemiesDead >= 20 && !sixthFightEnded)
             {
                 StartCoroutine(CameraControl7());
             }
-            if (gameObject.GetComponent<LevelController>().enemiesDead == 22 && !seventhFightEnded)
+            if (gameObject.GetComponent<LevelController>().enemiesDead >= 22 && !seventhFightEnded)
             {
                 StartCoroutine(CameraControl8());
             }
-            if (gameObject.GetComponent<LevelController>().enemiesDead == 23 && !bossFightEnded)
+            if (gameObject.GetComponent<LevelController>().enemiesDead >= 23 && !bossFightEnded)
             {
                 StartCoroutine(EndLevel());
             }

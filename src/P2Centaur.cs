@@ -604,7 +604,10 @@ public class P2Centaur : MonoBehaviour
         gameObject.GetComponent<SpriteRenderer>().material.color = new Color(1f, 1f, 1f, 1f);
         // justHit clears only after the full 1.7 s of blinking. Until then, tagged enemy attacks
         // deal no damage.
-        justHit = false;
+        if (!deathStarted)
+        {
+            justHit = false;
+        }
         gameObject.layer = 8;
         groundCheckGO.layer = 8;
     }
@@ -636,13 +639,14 @@ public class P2Centaur : MonoBehaviour
     void OnBecameInvisible()
     {
         onScreen = false;
-        StartCoroutine(CheckOnScreen());
+        StartCoroutine("CheckOnScreen");
         
     }
 
     void OnBecameVisible()
     {
         onScreen = true;
+        StopCoroutine("CheckOnScreen");
     }
 
     /// <summary>

@@ -631,7 +631,10 @@ public class P2Rogue : MonoBehaviour {
         {
             GetComponent<SpriteRenderer>().material.color = new Color(1, 1, 1, 1f);
         }
-        justHit = false;
+        if (!deathStarted)
+        {
+            justHit = false;
+        }
 		this.gameObject.layer = 8;
 		groundCheckGO.layer = 8;
     }
@@ -685,11 +688,12 @@ public class P2Rogue : MonoBehaviour {
     void OnBecameInvisible()
     {
         onScreen = false;
-        StartCoroutine(CheckOnScreen());
+        StartCoroutine("CheckOnScreen");
     }
     void OnBecameVisible()
     {
         onScreen = true;
+        StopCoroutine("CheckOnScreen");
     }
 
     IEnumerator CheckOnScreen()

@@ -665,11 +665,12 @@ public class P2Sorc : MonoBehaviour
     void OnBecameInvisible()
     {
         onScreen = false;
-        StartCoroutine(CheckOnScreen());
+        StartCoroutine("CheckOnScreen");
     }
     void OnBecameVisible()
     {
         onScreen = true;
+        StopCoroutine("CheckOnScreen");
     }
 
     private IEnumerator CheckOnScreen()

@@ -527,7 +527,9 @@ CameraController.GetComponent <LevelController>().player2HP -= 10;
 		GetComponent<SpriteRenderer> ().material.color = new Color (1,1,1, 0.5f);
 		yield return new WaitForSeconds (0.1f);
 		GetComponent<SpriteRenderer> ().material.color = new Color (1,1,1, 1);
-		justHit = false;
+		if (!deathStarted) {
+			justHit = false;
+		}
 		gameObject.layer = 8;
 		groundCheckGO.layer = 8;
 	}
@@ -557,10 +559,11 @@ CameraController.GetComponent <LevelController>().player2HP -= 10;
 	/// </summary>
 	void OnBecameInvisible(){
 		onScreen = false;
-		StartCoroutine (CheckOnScreen ());
+		StartCoroutine ("CheckOnScreen");
 	}
 	void OnBecameVisible(){
 		onScreen = true;
+		StopCoroutine ("CheckOnScreen");
 	}
 	IEnumerator CheckOnScreen(){
 		yield return new WaitForSeconds (0.75f);

@@ -385,13 +385,13 @@ public class P2Warrior : MonoBehaviour
     {
 
         shakeAmount = amt;
+        originalCameraPosition = mainCam.transform.localPosition;
         InvokeRepeating("BeginShake", 0, 0.01f);
         Invoke("StopShake", length);
     }
 
     void BeginShake()
     {
-        originalCameraPosition = mainCam.transform.localPosition;
         if (shakeAmount > 0)
         {
             Vector3 camPos = mainCam.transform.position;
@@ -684,7 +684,10 @@ public class P2Warrior : MonoBehaviour
         yield return new WaitForSeconds(0.1f);
         GetComponent<SpriteRenderer>().material.color = new Color(1f, 1f, 1f, 1f);
 
-        justHit = false;
+        if (!deathStarted)
+        {
+            justHit = false;
+        }
         gameObject.layer = 8;
         groundCheckGO.layer = 8;
 
@@ -726,13 +729,14 @@ public class P2Warrior : MonoBehaviour
         onScreen = false;
         if (!deathStarted)
         {
-            StartCoroutine(CheckOnScreen());
+            StartCoroutine("CheckOnScreen");
         }
     }
 
     void OnBecameVisible()
     {
         onScreen = true;
+        StopCoroutine("CheckOnScreen");
     }
 
     IEnumerator CheckOnScreen()

@@ -606,7 +606,9 @@ public class Rogue : MonoBehaviour {
 		if (!ulting) {
 			GetComponent<SpriteRenderer> ().material.color = new Color (1, 1, 1, 1f);
 		}
-		justHit = false;
+		if (!deathStarted) {
+			justHit = false;
+		}
 		gameObject.layer = 8;
 		groundCheckGO.layer = 8;
 	}
@@ -657,11 +659,12 @@ public class Rogue : MonoBehaviour {
 	/// </summary>
 	void OnBecameInvisible(){
 		onScreen = false;
-		StartCoroutine (CheckOnScreen ());
+		StartCoroutine ("CheckOnScreen");
 	}
 
 	void OnBecameVisible(){
 		onScreen = true;
+		StopCoroutine ("CheckOnScreen");
 	}
 
 	IEnumerator CheckOnScreen(){

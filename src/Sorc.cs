@@ -731,7 +731,10 @@ public class Sorc : MonoBehaviour
 
 		yield return new WaitForSeconds(0.1f);
 		GetComponent<SpriteRenderer>().material.color = new Color(1f, 1f, 1f, 1f);
-		justHit = false;
+		if (deathStarted == false)
+		{
+			justHit = false;
+		}
 		gameObject.layer = 8;
 		groundCheckGO.layer = 8;
 	}
@@ -771,12 +774,13 @@ public class Sorc : MonoBehaviour
 	{
 		onScreen = false;
 
-		StartCoroutine(CheckOnScreen());
+		StartCoroutine("CheckOnScreen");
 	}
 
 	void OnBecameVisible()
 	{
 		onScreen = true;
+		StopCoroutine("CheckOnScreen");
 	}
 
 	IEnumerator CheckOnScreen()

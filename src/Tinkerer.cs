@@ -630,7 +630,9 @@ public class Tinkerer : MonoBehaviour
         yield return new WaitForSeconds(0.1f);
         GetComponent<SpriteRenderer>().material.color = new Color(1f, 1f, 1f, 1f);
 
-        justHit = false;
+        if (!deathStarted){
+            justHit = false;
+        }
         this.gameObject.layer = 8;
         groundCheckGO.layer = 8;
 
@@ -668,12 +670,13 @@ public class Tinkerer : MonoBehaviour
     {
         Debug.Log("invisible");
         onScreen = false;
-        StartCoroutine(CheckOnScreen());
+        StartCoroutine("CheckOnScreen");
     }
 
     void OnBecameVisible()
     {
         onScreen = true;
+        StopCoroutine("CheckOnScreen");
     }
 
     /// <summary>

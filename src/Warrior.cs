@@ -378,13 +378,13 @@ public class Warrior : MonoBehaviour
     void CamShake(float amt, float length)
     {
         shakeAmount = amt;
+        originalCameraPosition = mainCam.transform.localPosition;
         InvokeRepeating("BeginShake", 0, 0.01f);
         Invoke("StopShake", length);
     }
 
     void BeginShake()
     {
-        originalCameraPosition = mainCam.transform.localPosition;
         if (shakeAmount > 0f)
         {
             Vector3 cameraPos = mainCam.transform.position;
@@ -645,7 +645,10 @@ public class Warrior : MonoBehaviour
         yield return new WaitForSeconds(0.1f);
         GetComponent<SpriteRenderer>().material.color = new Color(1f, 1f, 1f, 1f);
 
-        justHit = false;
+        if (!deathStarted)
+        {
+            justHit = false;
+        }
         gameObject.layer = 8;
         groundCheckGO.layer = 8;
     }
@@ -683,12 +686,13 @@ public class Warrior : MonoBehaviour
     void OnBecameInvisible()
     {
         onScreen = false;
-        StartCoroutine(CheckOnScreen());
+        StartCoroutine("CheckOnScreen");
     }
 
     void OnBecameVisible()
     {
         onScreen = true;
+        StopCoroutine("CheckOnScreen");
     }
 
     IEnumerator CheckOnScreen()

@@ -194,15 +194,24 @@ public class HeroRuleTests : HeroTest
         Assert.Equal(!multiplayer, printed.Contains("music goverSong"));
     }
 
-    [Fact]
-    public void AHeroOutOfViewDiesAfterThreeQuartersOfASecond()
+    // Only the last time out of view counts: coming back ends the check of the time before.
+    [Theory]
+    [InlineData(1, 1)] [InlineData(1, 2)] [InlineData(1, 3)] [InlineData(1, 4)] [InlineData(1, 5)] [InlineData(1, 6)]
+    [InlineData(2, 1)] [InlineData(2, 2)] [InlineData(2, 3)] [InlineData(2, 4)] [InlineData(2, 5)] [InlineData(2, 6)]
+    public void AHeroOutOfViewDiesAfterThreeQuartersOfASecond(int n, int hero)
     {
-        Play(1, 4);
-        Hero(1).transform.position = new Vector3(12, 0);
-        Run("wait 0.7");
-        Assert.Equal(80, Level.player1HP);
+        Play(n, hero);
+        var body = Hero(n).transform;
+        Vector3 home = body.position;
+        body.position = new Vector3(12, 0);
+        Run("wait 0.5");
+        body.position = home;
         Run("wait 0.1");
-        Assert.Equal(0, Level.player1HP);
+        body.position = new Vector3(12, 0);
+        Run("wait 0.7");
+        Assert.Equal(80, HP(n));
+        Run("wait 0.1");
+        Assert.Equal(0, HP(n));
         Assert.Contains("sound playerDeath", printed);
     }
 }

@@ -138,4 +138,18 @@ public class LevelRuleTests : LevelTest
             Assert.True(cam.cameraRight);
         }
     }
+
+    // Two kills in one step that carry the count past a threshold pan on all the same.
+    [Theory]
+    [InlineData(4, 2)] [InlineData(6, 5)] [InlineData(7, 2)] [InlineData(9, 3)] [InlineData(10, 3)] [InlineData(11, 3)]
+    public void TwoKillsInOneStepPastAThresholdPanOn(int scene, int threshold)
+    {
+        Play(scene);
+        Run("hold Action1 2.5");
+        for (int dead = 1; dead < threshold; dead++) Run("kill");
+        Run("wait 0.5");
+        printed.Clear();
+        Run("kill 2");
+        Assert.Contains("sound goArrow", printed);
+    }
 }

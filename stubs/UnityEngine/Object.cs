@@ -165,16 +165,24 @@ namespace UnityEngine
         internal List<Routine> routines = new List<Routine>();
         internal bool awoken, started;
 
-        public Coroutine StartCoroutine(IEnumerator routine)
+        public Coroutine StartCoroutine(IEnumerator routine) => Launch(routine, null);
+
+        public Coroutine StartCoroutine(string methodName) =>
+            Launch((IEnumerator)World.FindMethod(GetType(), methodName).Invoke(this, null), methodName);
+
+        Coroutine Launch(IEnumerator body, string name)
         {
-            var r = new Routine { owner = this, body = routine };
+            var r = new Routine { owner = this, body = body, name = name };
             routines.Add(r);
             r.Step();
             return new Coroutine();
         }
 
-        public Coroutine StartCoroutine(string methodName) =>
-            StartCoroutine((IEnumerator)World.FindMethod(GetType(), methodName).Invoke(this, null));
+        /// <summary>Stops the coroutines started by this name.</summary>
+        public void StopCoroutine(string methodName)
+        {
+            foreach (var r in routines.Where(r => r.name == methodName)) r.done = true;
+        }
 
         internal void StopAllCoroutines() { foreach (var r in routines) r.done = true; routines.Clear(); }
 
@@ -221,7 +229,7 @@ namespace UnityEngine
     {
         public MonoBehaviour owner;
         public IEnumerator body;
-        public string method;
+        public string name, method;
         public float repeat;
         public double wakeAt;
         public bool done;
