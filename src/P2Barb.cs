@@ -116,7 +116,7 @@ public class P2Barb : MonoBehaviour
         //Set up Grounded check
         grounded = Physics2D.OverlapArea(new Vector2(transform.position.x - 0.34f, transform.position.y + 0.065f),   //Top Left
                                     new Vector2(transform.position.x + 0.34f, transform.position.y - 0.1f),     //Bottom right    
-                                             (int)groundLayer
+                                             groundLayer
 
              );
 

@@ -307,11 +307,11 @@ public class P2Sorc : MonoBehaviour
             anim.SetTrigger("Hit");
             CameraController.GetComponent<LevelController>().player2HP -= 5;
             StartCoroutine(HitStunOver());
-            if (transform.position.x >= col.transform.gameObject.transform.position.x)
+            if (transform.position.x >= col.gameObject.transform.position.x)
             {
                 StartCoroutine(KnockBackRight());
             }
-            if (transform.position.x <= col.transform.gameObject.transform.position.x)
+            if (transform.position.x <= col.gameObject.transform.position.x)
             {
                 StartCoroutine(KnockBackLeft());
             }
@@ -323,11 +323,11 @@ public class P2Sorc : MonoBehaviour
             anim.SetTrigger("Hit");
             CameraController.GetComponent<LevelController>().player2HP -= 10;
             StartCoroutine(HitStunOver());
-            if (transform.position.x >= col.transform.gameObject.transform.position.x)
+            if (transform.position.x >= col.gameObject.transform.position.x)
             {
                 StartCoroutine(KnockBackRight());
             }
-            if (transform.position.x <= col.transform.gameObject.transform.position.x)
+            if (transform.position.x <= col.gameObject.transform.position.x)
             {
                 StartCoroutine(KnockBackLeft());
             }
@@ -339,11 +339,11 @@ public class P2Sorc : MonoBehaviour
             anim.SetTrigger("Hit");
             CameraController.GetComponent<LevelController>().player2HP -= 20;
             StartCoroutine(HitStunOver());
-            if (transform.position.x >= col.transform.gameObject.transform.position.x)
+            if (transform.position.x >= col.gameObject.transform.position.x)
             {
                 StartCoroutine(KnockBackRight());
             }
-            if (transform.position.x <= col.transform.gameObject.transform.position.x)
+            if (transform.position.x <= col.gameObject.transform.position.x)
             {
                 StartCoroutine(KnockBackLeft());
             }
@@ -410,12 +410,12 @@ public class P2Sorc : MonoBehaviour
             
             // Above the spike origin the body is thrown up. Below it, the body is pushed down and
             // to the right.
-            if(transform.position.y >= col.transform.gameObject.transform.position.y)
+            if(transform.position.y >= col.gameObject.transform.position.y)
             {
                 rb2d.AddForce(Vector2.up * 1800f);
             }
 
-            if (transform.position.y <= col.transform.gameObject.transform.position.y)
+            if (transform.position.y <= col.gameObject.transform.position.y)
             {
                 rb2d.AddForce(Vector2.down * 1400f);
                 rb2d.AddForce(Vector2.right * 300f);
@@ -429,12 +429,12 @@ public class P2Sorc : MonoBehaviour
             anim.SetTrigger("Hit");
             CameraController.GetComponent<LevelController>().player2HP -= 10;
             StartCoroutine(HitStunOver());
-            if (transform.position.x >= col.transform.gameObject.transform.position.x)
+            if (transform.position.x >= col.gameObject.transform.position.x)
             {
                 rb2d.AddForce(Vector2.right * 750f);
                 rb2d.AddForce(Vector2.up * 400f);
             }
-            if (transform.position.x <= col.transform.gameObject.transform.position.x)
+            if (transform.position.x <= col.gameObject.transform.position.x)
             {
                 rb2d.AddForce(Vector2.left * 750f);
                 rb2d.AddForce(Vector2.up * 400f);
