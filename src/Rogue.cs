@@ -128,7 +128,7 @@ public class Rogue : MonoBehaviour {
 			}
 
 			if (!attackOnCD && !hitStunned && !CameraController.GetComponent<LevelController> ().isPaused) {
-				// Combo: the first press swings and sets 2. A second press within aki's 0.6 s
+				// Combo: the first press swings and sets 2. A second press within ComboTimeout's 0.6 s
 				// stabs, sets 3, and AttackCD puts it back to 1 and locks attacks for 0.8 s.
 				if (attackNumber == 1) {
 					audioController.GetComponent<AudioController>().RogueSwing ();
@@ -139,7 +139,7 @@ public class Rogue : MonoBehaviour {
 						rb2d.AddForce (Vector2.left * 100);
 					}
 					attackNumber = attackNumber + 1;
-					StartCoroutine (aki ());
+					StartCoroutine (ComboTimeout ());
 				} else if (attackNumber == 2) {
 					attackOnCD = true;
 					if (shootRight == true) {
@@ -282,7 +282,7 @@ public class Rogue : MonoBehaviour {
 		transform.localScale = theScale;
 	}
 
-	IEnumerator aki (){
+	IEnumerator ComboTimeout (){
 
 		yield return new WaitForSeconds (0.6f);
 		// Only a pending second hit is cancelled. After a stab, AttackCD has already reset the
