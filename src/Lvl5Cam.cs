@@ -448,7 +448,7 @@ public class Lvl5Cam : MonoBehaviour
         StartCoroutine(Mummy5Spawn());
         yield return new WaitForSeconds(12f);
         cameraRight = false;
-        StartForthFight();
+        StartFourthFight();
     }
 
     IEnumerator Mummy5Spawn()
@@ -457,7 +457,7 @@ public class Lvl5Cam : MonoBehaviour
         mummy5.SetActive(true);
     }
 
-    void StartForthFight()
+    void StartFourthFight()
     {
         viking2.SetActive(true);
         patLancer1.SetActive(true);
@@ -565,7 +565,7 @@ public class Lvl5Cam : MonoBehaviour
         chatTextGO.SetActive(false);
         chatCanvas.SetActive(false);
         E7.Introloop.IntroloopPlayer.Instance.Play(bossSong);
-        // This is a public flag; nothing in this class reads it.
+        // Nothing in this class reads this flag.
         startBossFight = true;
     }
 

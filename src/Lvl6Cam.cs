@@ -569,9 +569,9 @@ public class Lvl6Cam : MonoBehaviour
 		StartCoroutine(DisableGoArrow());
 		yield return new WaitForSeconds(12.75f);
 		cameraRight = false;
-		StartCoroutine(StartForthFight());
+		StartCoroutine(StartFourthFight());
 	}
-	IEnumerator StartForthFight()
+	IEnumerator StartFourthFight()
 	{
 		archer2.SetActive(true);
 		lancer3.SetActive(true);

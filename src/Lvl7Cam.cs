@@ -436,7 +436,7 @@ public class Lvl7Cam : MonoBehaviour
         StartCoroutine(DisableGoArrow());
         yield return new WaitForSeconds(14f);
         cameraRight = false;
-        StartForthFight();
+        StartFourthFight();
     }
 
     /// <summary>
@@ -448,7 +448,7 @@ public class Lvl7Cam : MonoBehaviour
         skelWarrior2.SetActive(true);
     }
 
-    void StartForthFight()
+    void StartFourthFight()
     {
         
         viking3.SetActive(true);
@@ -732,8 +732,8 @@ public class Lvl7Cam : MonoBehaviour
         // level still ends normally.
         if (SteamManager.Initialized)
         {
-            bool retVal = SteamUserStats.SetAchievement("ACH_REV");
-            bool retVal2 = SteamUserStats.StoreStats();
+            SteamUserStats.SetAchievement("ACH_REV");
+            SteamUserStats.StoreStats();
         }
 
         // Reading .material gives this renderer its own material instance. The alpha rises from
