@@ -85,7 +85,7 @@ public class LevelController : MonoBehaviour
 
     public bool gameActive;
     /// <summary>
-    /// Only the latch is shown here; the game-over start is guarded by gameEnd instead.
+    /// Not used: the game-over start is guarded by gameEnd.
     /// </summary>
     bool startGameOver;
 

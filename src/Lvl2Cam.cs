@@ -182,7 +182,7 @@ public class Lvl2Cam : MonoBehaviour
                 vikingSkelPat1.SetActive(true);
             }
 
-            // Each count stays reached from then on. The matching CameraControl
+            // Once a count is reached it stays reached. The matching CameraControl
             // sets its fight flag before its first yield, so only one coroutine starts per wave.
             if (this.gameObject.GetComponent<LevelController>().enemiesDead >= 5)
             {
