@@ -50,20 +50,18 @@ public class Lvl2BossNPC : MonoBehaviour
 
     void Flip()
     {
-        // This local named transform hides the component's property, so this.transform is used for
-        // the real one.
-        Quaternion transform = this.transform.rotation;
+        Quaternion rotator = this.transform.rotation;
         if (!isFlipped)
         {
-            transform.y = 180f;
+            rotator.y = 180f;
             isFlipped = true;
         }
         else
         {
-            transform.y = 0f;
+            rotator.y = 0f;
             isFlipped = false;
         }
-        transform.x = 0f;
-        this.transform.rotation = transform;
+        rotator.x = 0f;
+        this.transform.rotation = rotator;
     }
 }

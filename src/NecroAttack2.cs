@@ -7,7 +7,6 @@ public class NecroAttack2 : MonoBehaviour
     Rigidbody2D rb2d;
     void Start()
     {
-        Vector3 aScale = transform.localScale;
         StartCoroutine(Remove());
         rb2d = GetComponent<Rigidbody2D>();
         // A single upward push; the default force mode applies it over one physics step.
