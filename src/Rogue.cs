@@ -396,7 +396,8 @@ public class Rogue : MonoBehaviour {
 			anim.SetTrigger ("Hit");
 		}
 
-		// Spikes neither check nor set invulnerability, so every trigger entry costs 5 HP.
+		// Spikes skip a hero who is already invulnerable but set no invulnerability of their own,
+		// so every other trigger entry costs 5 HP.
 		if (col.gameObject.tag == "Spikes" && !justHit) {
 			anim.SetTrigger ("Hit");
 			audioController.GetComponent<AudioController>().Spikes ();

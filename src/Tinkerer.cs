@@ -94,7 +94,7 @@ public class Tinkerer : MonoBehaviour
         anim = GetComponent<Animator>();
         rb2d = GetComponent<Rigidbody2D>();
         // The bomb icon starts in its ready state.
-        attack2UI.GetComponent<SpriteRenderer>().sprite = attack2UI1;;
+        attack2UI.GetComponent<SpriteRenderer>().sprite = attack2UI1;
     }
     private void Start()
     {
